@@ -29,6 +29,7 @@ public class BlockScript : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		SwapLanes();
 	}
 	
 	void Start () 
@@ -42,7 +43,6 @@ public class BlockScript : MonoBehaviour
 	void SwapLanes()
 	{
 		// There is a 50% chance of mirroring the block by swapping the left and right lane arrays.
-		// This method is not called in the code shown.
 		float rand = Random.value;
 		
 		if( rand < 0.5f )

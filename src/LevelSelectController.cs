@@ -1,0 +1,6 @@
+/// <summary>
+/// Coin label of the level select panel.
+/// </summary>
+public class LevelSelectController : CharSelectController 
+{
+}

@@ -16,19 +16,19 @@ public class Game
 	public static void Main(string[] args)
 	{
 		Game game = new Game(args.Length > 0 ? int.Parse(args[0]) : Environment.TickCount);
+		game.Frame();
 		string line;
 		while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
 			game.Run(line);
 	}
 
-	/// <summary>A new run: fresh settings, the scenes registered and the main menu loaded.</summary>
+	/// <summary>A new run: fresh settings, the scenes registered and the main menu loading at the first frame.</summary>
 	public Game(int seed)
 	{
 		Host.Reset();
 		UnityEngine.Random.InitState(seed);
 		Scenes.Register();
 		SceneManager.LoadScene(0);
-		Frame();
 	}
 
 	public void Frame() { Host.Frame(Step); }

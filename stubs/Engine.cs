@@ -197,7 +197,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene, setting and pending call, for a new run.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_Objects) go.m_Destroyed = true;
+			foreach (GameObject go in s_Objects) Mark(go);
 			s_Objects.Clear(); s_Behaviours.Clear(); s_Invokes.Clear(); s_Routines.Clear(); s_Scenes.Clear(); s_Contacts.Clear(); s_Destroy.Clear();
 			s_Pending = -1; s_Frame = 0; s_Active = new SceneManagement.Scene { buildIndex = -1 };
 			PlayerPrefs.DeleteAll(); Input.Clear();
@@ -300,13 +300,15 @@ namespace UnityEngine
 			if (go.m_Destroyed) return;
 			if (go.activeInHierarchy) Activate(go, false);
 			if (go.transform.parent != null) go.transform.parent.m_Children.Remove(go.transform);
-			Walk(go, o =>
-			{
-				o.m_Destroyed = true;
-				foreach (Component c in o.m_Components) c.m_Destroyed = true;
-			});
+			Walk(go, Mark);
 			s_Objects.RemoveAll(o => o.m_Destroyed);
 			s_Behaviours.RemoveAll(b => b.m_Destroyed);
+		}
+
+		static void Mark(GameObject go)
+		{
+			go.m_Destroyed = true;
+			foreach (Component c in go.m_Components) c.m_Destroyed = true;
 		}
 
 		/// <summary>Copies an object with its children and components, pointing references inside the copy at the copy, and awakes it.</summary>
@@ -318,6 +320,7 @@ namespace UnityEngine
 				for (Type t = o.GetType(); o is Component && t.Assembly != typeof(Host).Assembly; t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						f.SetValue(o, Remap(f.GetValue(o), map));
+			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Activate(copy, copy.activeInHierarchy);
@@ -408,6 +411,8 @@ namespace UnityEngine
 				Touch(p.Item1, p.Item2);
 				Touch(p.Item2, p.Item1);
 			}
+			// A collider deactivated by a trigger loses its contacts, so it can touch again when reused.
+			s_Contacts.RemoveWhere(p => !p.Item1.gameObject.activeInHierarchy || !p.Item2.gameObject.activeInHierarchy);
 		}
 
 		static void Touch(Collider self, Collider other)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -33,22 +34,39 @@ public class LevelTests : Play
 		Transform rock = ObjectPoolingManager.instance.RockPool[0].transform.GetChild(0);
 		float firstZ = rock.position.z;
 		string[] powers = PowerUpGenerator.instance.powerUps.Select(p => p.name + "(Clone)").ToArray();
+		HashSet<GameObject> seen = new HashSet<GameObject>();
 		int most = 0;
-		for (int i = 0; i < 12 * 60; i++)
+		for (int i = 0; i < 16 * 60; i++)
 		{
 			game.Frame();
-			most = System.Math.Max(most, Host.Objects.Count(o => powers.Contains(o.name)));
+			GameObject[] now = Host.Objects.Where(o => powers.Contains(o.name)).ToArray();
+			seen.UnionWith(now);
+			most = System.Math.Max(most, now.Length);
 		}
 		Assert.Equal(1, most);
+		Assert.True(seen.Count >= 2);
 		Assert.Equal(State.Playing, GameManager.gameState);
-		Transform blocks = game.Find("All Blocks").transform;
-		Assert.Equal(new[] { "Tutorial Block(Clone)", "First Block(Clone)" }, new[] { blocks.GetChild(0).name, blocks.GetChild(1).name });
-		Assert.All(Enumerable.Range(2, blocks.childCount - 2), i => Assert.Matches("^Block [ABC]", blocks.GetChild(i).name));
+		Transform all = game.Find("All Blocks").transform;
+		Assert.Equal(new[] { "Tutorial Block(Clone)", "First Block(Clone)" }, new[] { all.GetChild(0).name, all.GetChild(1).name });
+		Assert.All(Enumerable.Range(2, all.childCount - 2), i => Assert.Matches("^Block [ABC]", all.GetChild(i).name));
 		Assert.Equal(0, PlayerPrefs.GetInt("GameGuideOn"));
 		Assert.Equal(4, PlatformManager.instance.platformArrayList.Count);
 		Assert.All(PlatformManager.instance.platformArrayList.Cast<GameObject>(), p => Assert.True(p.transform.position.z > Player.transform.position.z - 130));
 		Assert.True(rock.position.z > firstZ, "a pooled rock is placed again");
 		Assert.Equal(0.002f, -game.Find("Platform(Clone)").GetComponent<Renderer>().sharedMaterial.GetVector("_QOffset").y, 5);
+		BlockScript[] blocks = Host.Objects.Select(o => o.GetComponent<BlockScript>()).Where(b => b != null).ToArray();
+		bool[] asBuilt = blocks.Skip(2).Select(b => b.leftLaneItem.SequenceEqual(BlockManager.instance.blockPrefabs.First(p => b.name == p.name + "(Clone)").GetComponent<BlockScript>().leftLaneItem)).ToArray();
+		Assert.Contains(true, asBuilt);
+		Assert.Contains(false, asBuilt);
+		GameObject[] ahead = ObjectPoolingManager.instance.coinPool.objectArrayList.Cast<GameObject>().Where(c => c.activeSelf && c.transform.position.z > Player.transform.position.z + 14).ToArray();
+		Assert.NotEmpty(ahead);
+		foreach (GameObject coin in ahead)
+		{
+			Vector3 p = coin.transform.position;
+			BlockScript b = blocks.Last(k => k.transform.position.z <= p.z);
+			ItemType[] lane = new[] { b.leftLaneItem, b.centerLaneItem, b.rightLaneItem }[(int)(p.x / 8) + 1];
+			Assert.Equal(ItemType.None, lane[(int)((p.z - b.transform.position.z - 16) / 16)]);
+		}
 	}
 
 	[Fact]

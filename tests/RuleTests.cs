@@ -95,29 +95,6 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void BlocksMirrorAtRandomAndCoinsKeepToFreeSlots()
-	{
-		PlayerPrefs.SetInt("Shield", 4);
-		StartLevel();
-		PlayerPowerManager.instance.EnableShield();
-		Run("wait 20");
-		BlockScript[] blocks = Host.Objects.Select(o => o.GetComponent<BlockScript>()).Where(b => b != null).ToArray();
-		BlockScript prefab = BlockManager.instance.blockPrefabs[0].GetComponent<BlockScript>();
-		BlockScript[] a = blocks.Where(b => b.name == "Block A(Clone)").ToArray();
-		Assert.Contains(a, b => b.leftLaneItem.SequenceEqual(prefab.leftLaneItem));
-		Assert.Contains(a, b => b.leftLaneItem.SequenceEqual(prefab.rightLaneItem));
-		GameObject[] ahead = ObjectPoolingManager.instance.coinPool.objectArrayList.Cast<GameObject>().Where(c => c.activeSelf && c.transform.position.z > Player.transform.position.z + 14).ToArray();
-		Assert.NotEmpty(ahead);
-		foreach (GameObject coin in ahead)
-		{
-			Vector3 p = coin.transform.position;
-			BlockScript b = blocks.Last(k => k.transform.position.z <= p.z);
-			ItemType[] lane = new[] { b.leftLaneItem, b.centerLaneItem, b.rightLaneItem }[(int)(p.x / 8) + 1];
-			Assert.Equal(ItemType.None, lane[(int)((p.z - b.transform.position.z - 16) / 16)]);
-		}
-	}
-
-	[Fact]
 	public void BillingPaysOnlyWhenATestSwitchesItOn()
 	{
 		StandardPurchasingModule.Instance().useFakeStoreAlways = true;

@@ -109,6 +109,7 @@ public class Game
 		int number;
 		bool flag;
 		object value = arg == null ? null : int.TryParse(arg, out number) ? number : bool.TryParse(arg, out flag) ? (object)flag : Find(arg)?.GetComponent<Text>();
+		if (arg != null && value == null) { Console.WriteLine("no active Text " + arg); return; }
 		target.SendMessage(method, value);
 		Frame();
 	}

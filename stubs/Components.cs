@@ -85,8 +85,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float playbackSpeed = 1;
-		public bool isPlaying { get; private set; }
-		public void Play(bool withChildren = true) { isPlaying = true; }
+		public void Play(bool withChildren = true) { }
 	}
 
 	public class AudioClip : Object

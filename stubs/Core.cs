@@ -128,7 +128,6 @@ namespace UnityEngine
 		public static void InitState(int seed) { s_Random = new System.Random(seed); }
 		/// <summary>The maximum is exclusive.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
 		public static float value { get { return (float)s_Random.NextDouble(); } }
 	}
 
@@ -156,7 +155,7 @@ namespace UnityEngine
 		public static IEnumerable<KeyValuePair<string, int>> All { get { return s_Ints; } }
 	}
 
-	public enum KeyCode { None, Escape, Space, LeftArrow, RightArrow, UpArrow, DownArrow, Alpha1, Alpha2, Alpha3, Alpha4 }
+	public enum KeyCode { None, Escape, LeftArrow, RightArrow, Alpha1, Alpha2, Alpha3, Alpha4 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch

@@ -25,8 +25,7 @@ namespace UnityEngine
 	{
 		class LocalUser : ILocalUser
 		{
-			public bool authenticated { get; private set; }
-			public void Authenticate(Action<bool> callback) { authenticated = true; Debug.Log("Social: signed in"); callback(true); }
+			public void Authenticate(Action<bool> callback) { Debug.Log("Social: signed in"); callback(true); }
 		}
 
 		static readonly LocalUser s_User = new LocalUser();
@@ -68,7 +67,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 }

@@ -41,8 +41,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Host.Objects)
-					if (go.activeInHierarchy && go.CompareTag("MainCamera") && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
+				foreach (GameObject go in Host.Active())
+					if (go.CompareTag("MainCamera") && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
 				return null;
 			}
 		}

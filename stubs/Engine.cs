@@ -28,10 +28,9 @@ namespace UnityEngine
 		/// <summary>Active objects only; null when there is none.</summary>
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			foreach (GameObject go in Host.Objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.m_Components)
-						if (c is T t) return t;
+			foreach (GameObject go in Host.Active())
+				foreach (Component c in go.m_Components)
+					if (c is T t) return t;
 			return null;
 		}
 	}
@@ -194,6 +193,13 @@ namespace UnityEngine
 		/// <summary>The live objects of the scene, in the order they were made; prefabs left out.</summary>
 		public static IEnumerable<GameObject> Objects { get { return s_Objects.FindAll(o => o.InScene); } }
 
+		/// <summary>The scene's objects that are active in the hierarchy.</summary>
+		internal static IEnumerable<GameObject> Active()
+		{
+			foreach (GameObject go in s_Objects)
+				if (go.activeInHierarchy && go.InScene) yield return go;
+		}
+
 		/// <summary>Forgets every object, scene, setting and pending call, for a new run.</summary>
 		public static void Reset()
 		{
@@ -323,7 +329,7 @@ namespace UnityEngine
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			Activate(copy, copy.activeInHierarchy);
+			if (copy.activeInHierarchy) Activate(copy, true);
 			return copy;
 		}
 
@@ -391,10 +397,9 @@ namespace UnityEngine
 		static void Triggers()
 		{
 			List<Collider> live = new List<Collider>();
-			foreach (GameObject go in s_Objects)
-				if (go.activeInHierarchy && go.InScene)
-					foreach (Component c in go.m_Components)
-						if (c is Collider) live.Add((Collider)c);
+			foreach (GameObject go in Active())
+				foreach (Component c in go.m_Components)
+					if (c is Collider) live.Add((Collider)c);
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			List<Tuple<Collider, Collider>> begun = new List<Tuple<Collider, Collider>>();
 			for (int i = 0; i < live.Count; i++)

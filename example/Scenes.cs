@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
 	public static readonly string[] Characters = { "Runner", "Ninja", "Robot" };
-	public static readonly string[] Levels = { "City", "Desert" };
+	public static readonly string[] Levels = { "City", "Desert", "Forest" };
 	static readonly int[] UpgradePrices = { 0, 500, 1000, 2000, 4000 };
 
 	/// <summary>Build index 0 is the main menu, then one level scene per level item.</summary>
@@ -70,7 +70,7 @@ public static class Scenes
 		m.m_CharacterPrices = new[] { 0, 1000, 2500 };
 		m.m_LevelSelect = Panel("Level Select", t);
 		m.m_Levels = Carousel(m, m.m_LevelSelect, Levels, m.m_LevelSelect.AddComponent<LevelSelectController>());
-		m.m_LevelPrices = new[] { 0, 2000 };
+		m.m_LevelPrices = new[] { 0, 2000, 4000 };
 		m.m_BuyButton = Panel("Buy", t);
 		Label("Price", Panel("Cost", m.m_BuyButton.transform, true).transform, "0");
 		m.m_GameGuide1 = Panel("Game Guide 1", t);

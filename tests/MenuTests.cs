@@ -76,10 +76,15 @@ public class MenuTests : Play
 	public void SelectCharacterThenLevelLoadsItsScene()
 	{
 		PlayerPrefs.SetInt("IsMusicOn", 1);
-		PlayerPrefs.SetInt("Desert", 1);
-		StartLevel(2, 1);
+		PlayerPrefs.SetInt("Forest", 1);
+		game.Frame();
+		Run("click Menu HideMainScreen", "wait 1", "click Menu ChangeObject 1", "click Menu ChangeObject 1", "click Menu SelectClicked", "key RightArrow", "key RightArrow");
+		Assert.Equal("Forest", Label("Level Select", "Title"));
+		Run("key LeftArrow");
+		Assert.Equal("Desert", Label("Level Select", "Title"));
+		Run("key RightArrow", "click Menu SelectClicked", "wait 0.5");
 		Assert.Equal(2, PlayerPrefs.GetInt("ActiveChar"));
-		Assert.Equal("Desert", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.Equal("Forest", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Contains("Sound stopped: menu music", Log);
 		Assert.True(Player.playerChars[2].activeSelf);
 	}

@@ -16,7 +16,12 @@ public abstract class Play : IDisposable
 	protected readonly Game game = new Game(7);
 
 	protected Play() { Console.SetOut(m_Log); }
-	public void Dispose() { Console.SetOut(m_Out); }
+	/// <summary>A script that throws fails the test that drove it.</summary>
+	public void Dispose()
+	{
+		Console.SetOut(m_Out);
+		Assert.DoesNotContain("Exception in", Log);
+	}
 
 	protected string Log { get { return m_Log.ToString(); } }
 	protected void Run(params string[] lines) { foreach (string l in lines) game.Run(l); }

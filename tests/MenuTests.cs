@@ -77,8 +77,8 @@ public class MenuTests : Play
 	{
 		PlayerPrefs.SetInt("IsMusicOn", 1);
 		PlayerPrefs.SetInt("Forest", 1);
-		game.Frame();
-		Run("click Menu HideMainScreen", "wait 1", "click Menu ChangeObject 1", "click Menu ChangeObject 1", "click Menu SelectClicked", "key RightArrow", "key RightArrow");
+		OpenLevelSelect(2);
+		Run("key RightArrow", "key RightArrow");
 		Assert.Equal("Forest", Label("Level Select", "Title"));
 		Run("key LeftArrow");
 		Assert.Equal("Desert", Label("Level Select", "Title"));
@@ -92,8 +92,8 @@ public class MenuTests : Play
 	[Fact]
 	public void GameGuidePagesGoBackThroughEveryTabThenQuit()
 	{
-		game.Frame();
-		Run("click Menu HideMainScreen", "wait 1", "click Menu SelectClicked", "click Menu OpenGameGuide 0");
+		OpenLevelSelect(0);
+		Run("click Menu OpenGameGuide 0");
 		Assert.True(Active("Game Guide 1"));
 		Run("click Menu OpenGameGuide 1");
 		Assert.True(Active("Game Guide 2") && !Active("Game Guide 1"));

@@ -40,13 +40,19 @@ public abstract class Play : IDisposable
 		return null;
 	}
 
-	/// <summary>From the main menu through character and level select into a level.</summary>
-	protected void StartLevel(int character = 0, int level = 0)
+	/// <summary>From the main menu through character select to level select.</summary>
+	protected void OpenLevelSelect(int character)
 	{
 		game.Frame();
 		Run("click Menu HideMainScreen", "wait 1");
 		for (int i = 0; i < character; i++) Run("click Menu ChangeObject 1");
 		Run("click Menu SelectClicked");
+	}
+
+	/// <summary>From the main menu through character and level select into a level.</summary>
+	protected void StartLevel(int character = 0, int level = 0)
+	{
+		OpenLevelSelect(character);
 		for (int i = 0; i < level; i++) Run("click Menu ChangeObject 1");
 		Run("click Menu SelectClicked", "wait 0.5");
 	}

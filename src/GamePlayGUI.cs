@@ -90,6 +90,7 @@ public class GamePlayGUI: MonoBehaviour
 	/// </summary>
 	internal void OnCoinCollected()
 	{	
+		int lastCoins = coinsCollected;
 		//if power up coindoubler is enable
 		if( PlayerPowerManager.instance.isCoinDoublerEnabled ) 
 		{ 
@@ -102,69 +103,72 @@ public class GamePlayGUI: MonoBehaviour
 		//update gui in game 
 		coinText.text = coinsCollected.ToString();
 
-		ReportAchievmentCoins();
+		ReportAchievmentCoins( lastCoins );
 	}
 
-	private void ReportAchievmentCoins()
+	private void ReportAchievmentCoins( int lastCoins )
 	{
-		// The check allows a window of 4 values above each threshold (for example 100–103) because
-		// one pickup can add up to 4 coins or a whole chest.
+		// A threshold is reported once, by the pickup that passes it, since one pickup can add up
+		// to 4 coins or a whole chest.
 		int oldCoins = m_OldCoins + coinsCollected;
+		int lastTotal = m_OldCoins + lastCoins;
 
 		//if 100 coins collected, report 100%	
-		if ( oldCoins > 99 && oldCoins <= 100+3 )
+		if ( oldCoins > 99 && lastTotal <= 99 )
 		{
 			Debug.Log( "achievement_collect_100_coins" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_COLLECT_100_COINS_ID", 100.0f );
 		}
 		//if 500 coins collected, report 100%	
-		else if ( oldCoins > 499 && oldCoins <= 500+3 )
+		else if ( oldCoins > 499 && lastTotal <= 499 )
 		{
 			Debug.Log( "achievement_collect_500_coins" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_COLLECT_500_COINS_ID", 100.0f );
 		}
 		//if 1000 coins collected, report 100%	
-		else if ( oldCoins > 999 && oldCoins <= 1000+3 )
+		else if ( oldCoins > 999 && lastTotal <= 999 )
 		{
 			Debug.Log( "achievement_collect_1000_coins" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_COLLECT_1000_COINS_ID", 100.0f );
 		}
 		//if 5000 coins collected, report 100%	
-		else if ( oldCoins > 4999 && oldCoins <= 5000+3 )
+		else if ( oldCoins > 4999 && lastTotal <= 4999 )
 		{
 			Debug.Log( "achievement_collect_5000_coins" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_COLLECT_5000_COINS_ID", 100.0f );
 		}
 		//if 10000 coins collected, report 100%	
-		else if ( oldCoins > 9999 && oldCoins <= 10000+3 )
+		else if ( oldCoins > 9999 && lastTotal <= 9999 )
 		{
 			Debug.Log( "achievement_collect_10000_coins" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_COLLECT_10000_COINS_ID", 100.0f );
 		}
 	}
 
-	private void ReportAchievmentScore()
+	private void ReportAchievmentScore( int lastScore )
 	{
+		// A frame can advance more than one unit, so each distance is reported by the frame that
+		// passes it.
 		//if 100 meter, report 100%	
-		if ( score > 99 && score <= 100 )
+		if ( score > 99 && lastScore <= 99 )
 		{
 			Debug.Log( "achievement_run_100_meter" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_RUN_100_METER_ID",	100.0f );
 		}
 		//if 1000 meter, report 100%	
-		else if ( score > 999 && score <= 1000 )
+		else if ( score > 999 && lastScore <= 999 )
 		{
 			Debug.Log( "achievement_run_1000_meter" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_RUN_1000_METER_ID", 100.0f );
 		}
 		//if 5000 meter, report 100%	
-		else if ( score > 4999 && score <= 5000 )
+		else if ( score > 4999 && lastScore <= 4999 )
 		{
 			Debug.Log( "achievement_run_5000_meter" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_RUN_5000_METER_ID", 100.0f );
 		}
 		//if 10000 meter, report 100%									 
-		else if ( score > 9999 && score <= 10000 )
+		else if ( score > 9999 && lastScore <= 9999 )
 		{
 			Debug.Log( "achievement_run_10000_meter" );
 			GameServicesController.instance.ReportAchievment( "ACHIEVEMENT_RUN_10000_METER_ID", 100.0f );
@@ -176,13 +180,14 @@ public class GamePlayGUI: MonoBehaviour
 	/// </summary>
 	internal void OnCoinChest()
 	{
+		int lastCoins = coinsCollected;
 		// Chest coins ignore both doublers.
 		coinsCollected += GameProps.m_CurrentChestPower;
 
 		//Update coins in game 
 		coinText.text = coinsCollected.ToString();
 
-		ReportAchievmentCoins();
+		ReportAchievmentCoins( lastCoins );
 	}
 	/// <summary>
 	/// Raises the power up collected event.
@@ -199,6 +204,7 @@ public class GamePlayGUI: MonoBehaviour
 	{
 		// Score is the player's z minus a 2-unit start offset, truncated to an int and floored at
 		// 0.
+		int lastScore = score;
 		score = (int)( PlayerScript.instance.transform.position.z - 2.0f );
 		
 		if ( score < 0 )
@@ -206,7 +212,7 @@ public class GamePlayGUI: MonoBehaviour
 		
 		scoreText.text = score.ToString();
 
-		ReportAchievmentScore();
+		ReportAchievmentScore( lastScore );
 
 		//Handle Back/ESC button 
 		if( Input.GetKeyDown( KeyCode.Escape ) )
@@ -356,11 +362,9 @@ public class GamePlayGUI: MonoBehaviour
 		}
 		//Update coins 
 		int totalCoins = PlayerPrefs.GetInt( "Coins", 0 );
-		// Coins and CollectedCoins are both set to the same total, so a spend that lowers Coins
-		// also lowers the achievement total at the next game over.
 		totalCoins += coinsCollected;
 		//Update total coins collected for achievment management 
-		PlayerPrefs.SetInt("CollectedCoins", totalCoins );
+		PlayerPrefs.SetInt("CollectedCoins", m_OldCoins + coinsCollected );
 		//Update current collected coins 
 		PlayerPrefs.SetInt( "Coins", totalCoins );
 		//Update Best Score in Game 

@@ -226,6 +226,7 @@ public class MainMenuController : MonoBehaviour
 		_Items[0].GetComponent<RectTransform>().localPosition = new Vector3(0, _Items[0].GetComponent<RectTransform>().localPosition.y, _Items[0].GetComponent<RectTransform>().localPosition.z);
 		_Items[0].GetComponent<Image>().color = m_SelectedColor;
 		_Items[0].GetComponent<RectTransform>().localScale = m_DefaultSize;
+		_Items[0].transform.parent.GetChild(0).GetComponent<Text>().text = _Items[0].name;
 		
 		_Items[0].SetActive(true);
 		_Items[1].SetActive(true);
@@ -310,7 +311,7 @@ public class MainMenuController : MonoBehaviour
 			{
 				_Items[m_CurrentItem + 1].SetActive(true);
 			}
-			else
+			else if(m_CurrentItem >= 2)
 			{
 				_Items[m_CurrentItem - 2].SetActive(false);
 			}
@@ -346,7 +347,7 @@ public class MainMenuController : MonoBehaviour
 			{
 				_Items[m_CurrentItem + 2].SetActive(false);
 			}
-			else
+			else if(m_CurrentItem >= 1)
 			{
 				_Items[m_CurrentItem - 1].SetActive(true);
 			}

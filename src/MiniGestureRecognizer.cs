@@ -105,9 +105,10 @@ public class MiniGestureRecognizer : MonoBehaviour{
                 }
             }
         }        
-        else if (Input.touches[0].phase == TouchPhase.Ended)
+        else if (Input.touches[0].phase == TouchPhase.Ended || Input.touches[0].phase == TouchPhase.Canceled)
         {
-            // Lifting the finger lets the next Began record a new start point and fire again.
+            // Lifting the finger, or a cancelled touch, lets the next Began record a new start point
+            // and fire again.
             swiping = false;
             eventSent = false;
         }

@@ -38,6 +38,7 @@ public class PlayerAnimationController : MonoBehaviour {
         {
             return;
         }
+        CancelInvoke("PlayRunAnimation");
         m_Animator.Play("Jump");
     }
 
@@ -55,7 +56,7 @@ public class PlayerAnimationController : MonoBehaviour {
     internal void PlaySideL()
     {
         m_Animator.Play("Side_L");
-        // The run or magnet-run clip resumes 0.33 s after a side step.
+        // The run or magnet-run clip resumes 0.33 s after a side step, unless a jump comes first.
         Invoke("PlayRunAnimation", 0.33f);
     }
 

@@ -51,7 +51,7 @@ public class PowerUpController : MonoBehaviour {
 		UpdateCoins(PlayerPrefs.GetInt("Coins", 0));
 		UpdateCowries(PlayerPrefs.GetInt("Cowries", 0));
 
-		if(!PlayerPrefs.HasKey("CoinDoubler"))
+		if(!PlayerPrefs.HasKey("Chest"))
 			PlayerPrefs.SetInt("Chest", 0);
 
 		if(!PlayerPrefs.HasKey("Magnet"))
@@ -141,12 +141,13 @@ public class PowerUpController : MonoBehaviour {
 			// be kept current through UpdateCoins.
 			int _ConinsCount = int.Parse (m_CoinsCount.text);
 			// The permanent doubler has a fixed cost of 5000 and can be bought once, since ID 4 is
-			// ignored after PermanentDoubleCoin is set.
+			// ignored once m_PermanentlyCoinDoubler is set.
 			if(_ConinsCount >= 5000)
 			{
 				_ConinsCount = _ConinsCount - 5000;
 				PlayerPrefs.SetInt("Coins", _ConinsCount);
 				PlayerPrefs.SetInt("PermanentDoubleCoin", 1);
+				m_PermanentlyCoinDoubler = 1;
 				UpdatePermanentDoubleCoin();
 				UpdateCoins(_ConinsCount);
 			}

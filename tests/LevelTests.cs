@@ -100,7 +100,9 @@ public class LevelTests : Play
 		Assert.Equal(before + 1, Coins);
 		Assert.Equal(Coins.ToString(), Label("In Game", "Coins"));
 		Assert.Contains("Social: achievement ACHIEVEMENT_COLLECT_100_COINS_ID at 100%", Log);
-		WaitFor(() => GamePlayGUI.instance.score >= 100, 3);
+		WaitFor(() => GamePlayGUI.instance.score >= 97, 3);
+		Host.Frame(0.1f);
+		Assert.True(GamePlayGUI.instance.score > 100);
 		Assert.Equal((int)(Player.transform.position.z - 2), GamePlayGUI.instance.score);
 		Assert.Contains("Social: achievement ACHIEVEMENT_RUN_100_METER_ID at 100%", Log);
 	}
@@ -145,6 +147,7 @@ public class LevelTests : Play
 	{
 		PlayerPrefs.SetInt("Cowries", 10);
 		PlayerPrefs.SetInt("IsSoundOn", 1);
+		PlayerPrefs.SetInt("CollectedCoins", 500);
 		StartLevel(1);
 		WaitFor(() => Active("Revive"));
 		Assert.Equal("Die", Player.GetComponent<Animator>().state);
@@ -160,6 +163,7 @@ public class LevelTests : Play
 		Assert.Equal(score, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(score.ToString(), Label("Game Over", "Best"));
 		Assert.Equal(Coins, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(500 + Coins, PlayerPrefs.GetInt("CollectedCoins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("RevCount"));
 		Assert.True(Active("Ninja"));
 		Assert.Contains("Social: score " + score + " reported to leaderboard_best_run", Log);

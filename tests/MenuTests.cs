@@ -130,7 +130,7 @@ public class MenuTests : Play
 	[Fact]
 	public void PowerUpsUpgradeWithCoinsAndBuyPermanentDoubler()
 	{
-		PlayerPrefs.SetInt("Coins", 5600);
+		PlayerPrefs.SetInt("Coins", 10600);
 		game.Frame();
 		Run("click Menu OpenPowerUps", "click PowerUps UpgradeButtonClicked 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Magnet"));
@@ -138,11 +138,11 @@ public class MenuTests : Play
 		Assert.Equal("1000 balls", Label("PowerUps", "Magnet Price"));
 		Transform pips = game.Find("Magnet Progress").transform;
 		Assert.Equal(2, Enumerable.Range(0, pips.childCount).Count(i => pips.GetChild(i).gameObject.activeSelf));
-		Run("click PowerUps UpgradeButtonClicked 4");
+		Run("click PowerUps UpgradeButtonClicked 4", "click PowerUps UpgradeButtonClicked 4");
 		Assert.Equal(1, PlayerPrefs.GetInt("PermanentDoubleCoin"));
 		Assert.Equal("Already", Label("PowerUps", "Double Coins State"));
-		Assert.Equal("100", Label("PowerUps", "Coins"));
-		Run("click PowerUps UpgradeButtonClicked 2");
+		Assert.Equal("5100", Label("PowerUps", "Coins"));
+		Run("click PowerUps UpgradeButtonClicked 1", "click PowerUps UpgradeButtonClicked 1", "click PowerUps UpgradeButtonClicked 1");
 		Assert.True(Active("Need Coins"));
 		Run("click NeedCoin CloseGoods", "key Escape");
 		Assert.False(Active("PowerUps"));

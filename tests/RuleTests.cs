@@ -84,14 +84,19 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void CoinAchievementIsReportedInItsWindowOnly()
+	public void CoinAchievementIsReportedOnceByThePickupThatPassesIt()
 	{
 		PlayerPrefs.SetInt("CollectedCoins", 98);
 		StartLevel();
 		Assert.Equal(0, GamePlayGUI.instance.coinsCollected);
 		foreach (GameObject c in ObjectPoolingManager.instance.coinPool.objectArrayList) c.SetActive(false);
-		for (int i = 0; i < 7; i++) { Coin(); game.Frame(); }
-		Assert.Equal(4, Log.Split("ACHIEVEMENT_COLLECT_100_COINS_ID").Length - 1);
+		Coin();
+		game.Frame();
+		Ahead(Object.Instantiate(PowerUpGenerator.instance.powerUps[3]), Player.currentLane, 0.5f);
+		game.Frame();
+		Assert.Equal(11, GamePlayGUI.instance.coinsCollected);
+		for (int i = 0; i < 3; i++) { Coin(); game.Frame(); }
+		Assert.Equal(1, Log.Split("ACHIEVEMENT_COLLECT_100_COINS_ID").Length - 1);
 	}
 
 	[Fact]

@@ -46,7 +46,7 @@ public class BlockManager : MonoBehaviour
 			//Disable tutorial for next block  
 			isTutorial = 0;
 			
-			tempBlock = Instantiate(TutorialBlock, pos, Quaternion.identity ) as GameObject;
+			tempBlock = Instantiate(TutorialBlock, pos, Quaternion.identity );
 			tempBlock.transform.parent = blockContainer.transform;
 
 			//this line disables tutorial for next game 
@@ -55,7 +55,7 @@ public class BlockManager : MonoBehaviour
 		//If it is the first one spawn firstblock
 		else if (isFirstBlock)
 		{
-			tempBlock = Instantiate(firstBlock, pos, Quaternion.identity) as GameObject;
+			tempBlock = Instantiate(firstBlock, pos, Quaternion.identity);
 			tempBlock.transform.parent = blockContainer.transform;
 
 			isFirstBlock = false;
@@ -68,7 +68,7 @@ public class BlockManager : MonoBehaviour
 			tempBlock = Instantiate(
 
 				blockPrefabs[index], 
-				pos, 	Quaternion.identity) as GameObject;
+				pos, 	Quaternion.identity);
 
 			tempBlock.transform.parent = blockContainer.transform;
 		}

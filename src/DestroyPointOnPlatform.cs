@@ -33,7 +33,7 @@ public class DestroyPointOnPlatform : MonoBehaviour
 		if( transform.position.z < Camera.main.transform.position.z )
 		{
 			//re-position platform 
-			(PlatformManager.instance as PlatformManager).RePosition(transform.parent);
+			PlatformManager.instance.RePosition(transform.parent);
 		}
 	}
 }

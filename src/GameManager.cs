@@ -73,11 +73,11 @@ public class GameManager : MonoBehaviour
 		gameState = GameState.Playing;
 
 		//Play run animationon character 
-		(PlayerAnimationController.instance as PlayerAnimationController).PlayRunAnimation();
+		PlayerAnimationController.instance.PlayRunAnimation();
 		//Repeating SpeedUp function 
 		InvokeRepeating("SpeedUp", 0.0f, 2.0f );
 		//Game play gui 
-		(GamePlayGUI.instance as GamePlayGUI).OnGameStart();
+		GamePlayGUI.instance.OnGameStart();
 	}
 	/// <summary>
 	/// Call when is game over 
@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
 		gameState = GameState.GameOver;
 
 		//Call revive popup 
-		(GamePlayGUI.instance as GamePlayGUI).Invoke("ShowRevivePopup", 0.5f);
+		GamePlayGUI.instance.Invoke("ShowRevivePopup", 0.5f);
 	}
 	/// <summary>
 	/// Pauses the game.
@@ -133,7 +133,7 @@ public class GameManager : MonoBehaviour
 		SoundFxManager.instance.StartInGameMusic(true);
 		gameState = GameState.Playing;
 		//Play run animation
-		(PlayerAnimationController.instance as PlayerAnimationController).PlayRunAnimation();
+		PlayerAnimationController.instance.PlayRunAnimation();
 	}
 	/// <summary>
 	/// Call when application is paused call pause menu   
@@ -145,6 +145,6 @@ public class GameManager : MonoBehaviour
 		// call passes !pauseStatus.
 		if( gameState == GameState.GameOver ) return;
 			
-		(GamePlayGUI.instance as GamePlayGUI).ShowPause(!pauseStatus);
+		GamePlayGUI.instance.ShowPause(!pauseStatus);
 	}
 }

@@ -382,7 +382,7 @@ public class GamePlayGUI: MonoBehaviour
 
 		// Call Showinterstitial rendomly 
 		if( Random.Range ( 0, 11) % 2 == 0 )
-		{ (AdsManager.m_Instance as AdsManager).ShowInterstitial(); }
+		{ AdsManager.m_Instance.ShowInterstitial(); }
 	}
 	/// <summary>
 	/// Throw Shop 
@@ -428,7 +428,7 @@ public class GamePlayGUI: MonoBehaviour
 
 		pausePanel.SetActive( show );
 		inGamePanel.SetActive( !show );
-		(GameManager.instance as GameManager).PauseGame( show );
+		GameManager.instance.PauseGame( show );
 	}
 	/// <summary>
 	/// Throw settings popup window 

@@ -39,7 +39,7 @@ public class PlatformManager : MonoBehaviour {
         for (int i = 0; i < minNoOfPlatform; i++)
         {
             Count++;
-            GameObject temp = (GameObject)Instantiate(platform[0], spawnPoint, Quaternion.identity);
+            GameObject temp = Instantiate(platform[0], spawnPoint, Quaternion.identity);
             // The child name must match exactly. If FindChild finds nothing it returns null, and
             // reading position then throws.
             spawnPoint = temp.transform.FindChild("Spwan Point").position;

@@ -302,7 +302,7 @@ public class MainMenuController : MonoBehaviour
 			m_CurrentItem++;
 
 			// The buy button shows only while the item's key is missing or 0.
-			m_BuyButton.SetActive((PlayerPrefs.GetInt(_Items[m_CurrentItem].name, 0) == 0) ? true : false);			
+			m_BuyButton.SetActive(PlayerPrefs.GetInt(_Items[m_CurrentItem].name, 0) == 0);			
 			m_BuyButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = _Prices[m_CurrentItem].ToString();
 
 			// Moving forward reveals the following item. On reaching the last item, the one two
@@ -338,7 +338,7 @@ public class MainMenuController : MonoBehaviour
 			
 			m_CurrentItem--;
 			
-			m_BuyButton.SetActive((PlayerPrefs.GetInt(_Items[m_CurrentItem].name, 0) == 0) ? true : false);			
+			m_BuyButton.SetActive(PlayerPrefs.GetInt(_Items[m_CurrentItem].name, 0) == 0);			
 			m_BuyButton.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = _Prices[m_CurrentItem].ToString();
 			
 			// Moving back hides the item two ahead, or reveals the one before when near the end.

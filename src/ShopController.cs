@@ -117,7 +117,7 @@ public class ShopController: MonoBehaviour
 		// The category passed to the IAP controller is taken from whichever tab is visible, not
 		// from the card itself.
 		int index = 0;
-		if( m_Tabs[1].activeSelf == true )
+		if( m_Tabs[1].activeSelf )
 			index = 1;
 
 		SoundFxManager.instance.PlayButtonClickSound();

@@ -61,7 +61,7 @@ public class GamePlayGUI: MonoBehaviour
 	/// This multiplier is 1 normally and 2 with the permanent upgrade; it stacks with the power-up,
 	/// so a coin can be worth 4.
 	/// </summary>
-	private int m_IsCoinsDoubled = 1;
+	private int m_CoinsMultiplier = 1;
 
 	void Awake ()
 	{
@@ -78,7 +78,7 @@ public class GamePlayGUI: MonoBehaviour
 		cowriesText.text 	= "0";
 
 		if ( PlayerPrefs.GetInt( "PermanentDoubleCoin", 0 ) == 1  )
-			m_IsCoinsDoubled = 2;
+			m_CoinsMultiplier = 2;
 
 		// This running total is what the coin achievements are checked against, together with the
 		// coins collected this run.
@@ -94,11 +94,11 @@ public class GamePlayGUI: MonoBehaviour
 		//if power up coindoubler is enable
 		if( PlayerPowerManager.instance.isCoinDoublerEnabled ) 
 		{ 
-			coinsCollected += 2 * m_IsCoinsDoubled;
+			coinsCollected += 2 * m_CoinsMultiplier;
 		}
 		else
 		{
-			coinsCollected += m_IsCoinsDoubled;
+			coinsCollected += m_CoinsMultiplier;
 		}
 		//update gui in game 
 		coinText.text = coinsCollected.ToString();
@@ -287,8 +287,8 @@ public class GamePlayGUI: MonoBehaviour
 	internal void UpdateCowriesInReviveMenu()
 	{
 		//Update Cowries
-		int totalCoins =PlayerPrefs.GetInt( "Cowries", 0 );
-		cowriesReviveText.text = totalCoins.ToString();	
+		int totalCowries =PlayerPrefs.GetInt( "Cowries", 0 );
+		cowriesReviveText.text = totalCowries.ToString();	
 	}
 	/// <summary>
 	/// Call when revive button clicked.

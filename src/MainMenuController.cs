@@ -533,9 +533,9 @@ public class MainMenuController : MonoBehaviour
 		GameServicesController.instance.ShowAchievementsUI();
 	}
 
-	public void ShowNeedCoin(int _iD)
+	public void ShowNeedCoin(int _ID)
 	{
-		m_NeedCoin.GetComponent<NoMoreGoodsController>().SetMenu(_iD);
+		m_NeedCoin.GetComponent<NoMoreGoodsController>().SetMenu(_ID);
 		m_NeedCoin.SetActive(true);
 	}
 

@@ -81,12 +81,12 @@ public class PlayerPowerManager : MonoBehaviour {
     internal void EnableCoinDoubler()
     {
         isCoinDoublerEnabled = true;
-        CancelInvoke("DisableEnableCoinDoubler");
-        Invoke("DisableEnableCoinDoubler", GameProps.m_CurrentCoinDoublerPower);
+        CancelInvoke("DisableCoinDoubler");
+        Invoke("DisableCoinDoubler", GameProps.m_CurrentCoinDoublerPower);
         GamePlayGUI.instance.m_DoubleCoinBar.StartCountDown(GameProps.m_CurrentCoinDoublerPower);
     }
 
-    void DisableEnableCoinDoubler()
+    void DisableCoinDoubler()
     {
         PowerUpGenerator.instance.isPowerOnScreen = false;
         isCoinDoublerEnabled = false;

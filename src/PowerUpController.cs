@@ -80,23 +80,23 @@ public class PowerUpController : MonoBehaviour {
 
 	}
 	
-	private void UpdateInfoForPowerUps(PowerUp _PUp, int curentLevel)
+	private void UpdateInfoForPowerUps(PowerUp _PUp, int currentLevel)
 	{
 		// The label shows the price of the next level. With 4 prices, levels 0 to 2 show
 		// m_Price[level+1], and level 3 shows "Fully Upgraded".
-		if(curentLevel < _PUp.m_Price.Length - 1)
+		if(currentLevel < _PUp.m_Price.Length - 1)
 		{
-			_PUp.m_PriceText.text = _PUp.m_Price[curentLevel + 1].ToString() + " balls";
+			_PUp.m_PriceText.text = _PUp.m_Price[currentLevel + 1].ToString() + " balls";
 		}
 		else
 		{
 			_PUp.m_PriceText.transform.parent.GetChild(1).GetComponent<Text>().text = "Fully";
 			_PUp.m_PriceText.text = "Upgraded";
 		}
-		_PUp.m_UpgradeText.text = _PUp.m_UpgradeInfo[curentLevel];
+		_PUp.m_UpgradeText.text = _PUp.m_UpgradeInfo[currentLevel];
 		// Pips 0 through the current level are turned on, so m_Progress needs at least level+1
 		// children.
-		for(int i=0; i<=curentLevel; i++)
+		for(int i=0; i<=currentLevel; i++)
 		{
 			_PUp.m_Progress.transform.GetChild(i).gameObject.SetActive(true);
 		}
@@ -139,17 +139,17 @@ public class PowerUpController : MonoBehaviour {
 			SoundFxManager.instance.PlayButtonClickSound();
 			// The balance is read from the coin label rather than PlayerPrefs, so the label must
 			// be kept current through UpdateCoins.
-			int _ConinsCount = int.Parse (m_CoinsCount.text);
+			int _CoinsCount = int.Parse (m_CoinsCount.text);
 			// The permanent doubler has a fixed cost of 5000 and can be bought once, since ID 4 is
 			// ignored once m_PermanentlyCoinDoubler is set.
-			if(_ConinsCount >= 5000)
+			if(_CoinsCount >= 5000)
 			{
-				_ConinsCount = _ConinsCount - 5000;
-				PlayerPrefs.SetInt("Coins", _ConinsCount);
+				_CoinsCount = _CoinsCount - 5000;
+				PlayerPrefs.SetInt("Coins", _CoinsCount);
 				PlayerPrefs.SetInt("PermanentDoubleCoin", 1);
 				m_PermanentlyCoinDoubler = 1;
 				UpdatePermanentDoubleCoin();
-				UpdateCoins(_ConinsCount);
+				UpdateCoins(_CoinsCount);
 			}
 			else
 			{
@@ -164,19 +164,19 @@ public class PowerUpController : MonoBehaviour {
 	/// </summary>
 	void UpgradePowerUp(PowerUp _PUp, int currentLevel)
 	{
-		int _ConinsCount = int.Parse(m_CoinsCount.text);
+		int _CoinsCount = int.Parse(m_CoinsCount.text);
 		if(currentLevel < _PUp.m_Price.Length - 1)
 		{
 			SoundFxManager.instance.PlayButtonClickSound();
-			if(_PUp.m_Price[currentLevel + 1] <= _ConinsCount)
+			if(_PUp.m_Price[currentLevel + 1] <= _CoinsCount)
 			{
-				_ConinsCount = _ConinsCount - _PUp.m_Price[currentLevel + 1];
+				_CoinsCount = _CoinsCount - _PUp.m_Price[currentLevel + 1];
 				currentLevel++;
 				PlayerPrefs.SetInt(_PUp.m_Name, currentLevel);
-				PlayerPrefs.SetInt("Coins", _ConinsCount);
+				PlayerPrefs.SetInt("Coins", _CoinsCount);
 				UpdateInfoForPowerUps(_PUp, currentLevel);
 				UpdatePowerUpLevels();
-				UpdateCoins(_ConinsCount);
+				UpdateCoins(_CoinsCount);
 			}
 			else
 			{

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-/// <summary>The jobs of the level scenes, one test each, and the library's noise.</summary>
+/// <summary>What the level scenes do, one test each, and SmoothRandom.</summary>
 public class LevelTests : Play
 {
 	GameObject Power(int index) { return Ahead(Object.Instantiate(PowerUpGenerator.instance.powerUps[index]), Player.currentLane, 0.5f); }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The jobs of the main menu scene, one test each.</summary>
+/// <summary>What the main menu scene does, one test each.</summary>
 public class MenuTests : Play
 {
 	static int Count<T>() where T : Component { return Host.Objects.Count(o => o.GetComponent<T>() != null); }

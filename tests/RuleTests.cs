@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 using State = GameManager.GameState;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the scenes rest on.</summary>
 public class RuleTests : Play
 {
 	GameObject Coin() { return Ahead(ObjectPoolingManager.instance.coinPool.GetObject(), Player.currentLane, 0.5f); }
